@@ -12,6 +12,7 @@ public class builderOfSpheres : MonoBehaviour {
 	public float endAfterSetTime = 4260f;  //71 minutes
 	public int soundCountLimit;
 	public bool canPlay = true;
+	bool pieceEnded;
 	public List<AudioSource> playingSources = new List<AudioSource>();
 	AudioSource[] sources;
 	public List<AudioSource> nonPlayingSources = new List<AudioSource>();
@@ -53,6 +54,7 @@ public class builderOfSpheres : MonoBehaviour {
 			yield return new WaitForSeconds(endAfterSetTime);
 			Debug.Log ("Ending piece after " + endAfterSetTime + " seconds.");
 			canPlay = false;
+			pieceEnded = true;
 			StopCoroutine("endPieceAfterSetTime");
 		}
 	}
@@ -74,7 +76,7 @@ public class builderOfSpheres : MonoBehaviour {
 
 	void Update () {
 
-		if (playingSources.Count <= soundCountLimit) {
+		if (playingSources.Count <= soundCountLimit && !pieceEnded) {
 			canPlay = true;
 		} else {
 			canPlay = false;
@@ -84,6 +86,7 @@ public class builderOfSpheres : MonoBehaviour {
 			
 		if (Input.GetKeyUp("s")) {
 			canPlay = false;
+			pieceEnded = true;
 			Debug.Log ("S key pressed, ending piece now");
 		}
 

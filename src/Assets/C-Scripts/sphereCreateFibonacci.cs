@@ -11,7 +11,7 @@ public class sphereCreateFibonacci : MonoBehaviour {
 		offset = 2f / (float)nbrPoints;
 		increment = Mathf.PI * (3.0f - Mathf.Sqrt(5));
 
-		for (int i = 1; i <= nbrPoints; i++) {
+		for (int i = 0; i < nbrPoints; i++) {
 
 			var y = ((float)i) * offset - 1.0f + (offset / 2);
 			var r = Mathf.Sqrt (1f - Mathf.Pow(y,2f));

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class sphereCreatePacking : MonoBehaviour {
+	public int numberOfPoints = 80;
+	public float scale = 3f;
 
 	Vector3[] GetPointsOnSphere2(int nPoints) {
 		int nLatCircles = (int)(Mathf.Sqrt(nPoints / 5f) + 0.5f);
@@ -28,7 +30,12 @@ public class sphereCreatePacking : MonoBehaviour {
 	}
 
 	void Start() {
+		Vector3[] points = GetPointsOnSphere2(numberOfPoints);
 
+		foreach ( Vector3 point in points) {
+			GameObject go = GameObject.CreatePrimitive (PrimitiveType.Sphere);
+			go.transform.position = (point * scale);
+		}
 	}
 
 	void Update() {}

@@ -60,8 +60,8 @@ public class trigger : MonoBehaviour
             newGreen = opaqueColor.g + (yPos);
         }
         else {
-            newBlue = opaqueColor.b + (xPos * 0.5f);
-            newGreen = opaqueColor.g + (xPos);
+            newBlue = opaqueColor.b + (zPos * 0.5f);
+            newGreen = opaqueColor.g + (zPos);
         }
         myColor.r = newRed;
         myColor.g = newGreen;
