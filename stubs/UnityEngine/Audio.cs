@@ -36,9 +36,8 @@ namespace UnityEngine {
 		}
 
 		internal void Advance() {
-			if (isPlaying && timeSamples >= clip.samples - 1) {
-				isPlaying = false;
-			} else if (isPlaying) {
+			if (isPlaying) {
+				isPlaying = timeSamples < clip.samples - 1;
 				timeSamples = Math.Min(timeSamples + (int)(Time.deltaTime * clip.frequency * pitch), clip.samples - 1);
 			}
 		}
