@@ -34,11 +34,11 @@ public class JobTests {
 
 	[Fact]
 	public void CircleCSMakesARing() {
-		Play(1, "CircleCS prefab=Sphere numberOfObjects=8 radius=5");
+		Play(1, "CircleCS prefab=Sphere numberOfObjects=8 radius=5 height=2");
 		GameObject[] clones = Named("Sphere(Clone)");
 		Assert.Equal(8, clones.Length);
 		for (int i = 0; i < 8; i++) {
-			Near(new Vector3(Mathf.Cos(i * Mathf.PI / 4f), 0f, Mathf.Sin(i * Mathf.PI / 4f)) * 5f, clones[i].transform.position);
+			Near(new Vector3(Mathf.Cos(i * Mathf.PI / 4f) * 5f, 2f, Mathf.Sin(i * Mathf.PI / 4f) * 5f), clones[i].transform.position);
 		}
 	}
 
@@ -55,7 +55,7 @@ public class JobTests {
 		Play(1, "SphereBuiltOfCircles circles=Sphere");
 		GameObject[] clones = Named("Sphere(Clone)");
 		Assert.All(clones, o => Near(new Vector3(0f, 10f, 0f), o.transform.position));
-		Vector3[] turned = { new Vector3(0f, 1f, 0f), new Vector3(-1f, 0f, 0f), new Vector3(1f, 0f, 0f) };
+		Vector3[] turned = { new Vector3(0.7071f, 0.7071f, 0f), new Vector3(0f, 1f, 0f), new Vector3(-0.7071f, 0.7071f, 0f) };
 		Assert.Equal(3, clones.Length);
 		for (int i = 0; i < 3; i++) {
 			Near(turned[i], clones[i].transform.localRotation * new Vector3(1f, 0f, 0f));
@@ -154,7 +154,15 @@ public class JobTests {
 		Assert.NotEmpty(entered);
 		Assert.All(entered, o => Assert.Equal(1f, o.GetComponent<Renderer>().material.color.a));
 		Assert.Contains(spheres, o => o.GetComponent<Renderer>().material.color.a == 0.15f);
-		Assert.Equal(Find<builderOfSpheres>().playingSources.Count, spheres.Count(o => o.GetComponent<AudioSource>() != null));
+		builderOfSpheres builder = Find<builderOfSpheres>();
+		Assert.Equal(builder.playingSources.Count, spheres.Count(o => o.GetComponent<AudioSource>() != null));
+		AudioSource bell = builder.playingSources[0];
+		bell.pitch = 1f;
+		bell.timeSamples = 0;
+		for (int i = 0; i < 32; i++) {
+			Player.Frame(null);
+		}
+		Assert.DoesNotContain(bell, builder.playingSources);
 	}
 
 	[Fact]
@@ -164,6 +172,8 @@ public class JobTests {
 		Assert.True(source.isPlaying);
 		Assert.StartsWith("low_bell_", source.clip.name);
 		Assert.Equal(22050, source.clip.samples);
+		source.pitch = 1f;
+		source.timeSamples = 0;
 		for (int i = 0; i < 70; i++) {
 			Player.Frame(null);
 		}

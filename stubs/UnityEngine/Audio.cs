@@ -37,8 +37,9 @@ namespace UnityEngine {
 
 		internal void Advance() {
 			if (isPlaying) {
-				isPlaying = timeSamples < clip.samples - 1;
-				timeSamples = Math.Min(timeSamples + (int)(Time.deltaTime * clip.frequency * pitch), clip.samples - 1);
+				timeSamples += (int)(Time.deltaTime * clip.frequency * pitch);
+				isPlaying = timeSamples < clip.samples;
+				timeSamples = isPlaying ? timeSamples : 0;
 			}
 		}
 	}

@@ -17,7 +17,7 @@ public class CircleCS : MonoBehaviour {
         for(int i = 0; i < numberOfObjects; i++) {
 
 			angle = i * Mathf.PI * 2 / numberOfObjects;
-			pos = new Vector3(Mathf.Cos(angle), height, Mathf.Sin(angle)) * radius;
+			pos = new Vector3(Mathf.Cos(angle) * radius, height, Mathf.Sin(angle) * radius);
 
 			cloneArr [i] = Instantiate (prefab, pos, Quaternion.identity);
         }

@@ -7,9 +7,9 @@ public class SphereBuiltOfCircles : MonoBehaviour {
 	Vector3 pos = new Vector3(0f, 10f, 0f);
 
 	void Start () {
-		nextRot = Quaternion.Euler (0f, 0f, 45f);
+		nextRot = Quaternion.identity;
 		for (int i = 0; i < 3; i++) {
-			nextRot *= nextRot;
+			nextRot *= Quaternion.Euler (0f, 0f, 45f);
 			Instantiate(circles, pos, nextRot);
 		}
 

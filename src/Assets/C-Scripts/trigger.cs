@@ -80,7 +80,7 @@ public class trigger : MonoBehaviour
 
     void Update()
     {
-		if (m_audio && m_audio.isPlaying && m_audio.timeSamples >= (int)((m_audio.clip.samples)*99.5f/100)) {
+		if (m_audio && (!m_audio.isPlaying || m_audio.timeSamples >= (int)((m_audio.clip.samples)*99.5f/100))) {
 			myParentScript.playingSources.Remove(m_audio);
 			Destroy(gameObject.GetComponent<AudioSource>()); 
 			Debug.Log (gameObject.name + " destroyed " + m_audio.clip + " at " + myParentScript.seconds + " seconds, soundCount should be: " + myParentScript.playingSources.Count);

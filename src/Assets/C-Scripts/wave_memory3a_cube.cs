@@ -4,6 +4,7 @@ public class wave_memory3a_cube : MonoBehaviour {
 
 	AudioClip[] sounds = new AudioClip[17];
 	AudioSource m_audio;
+	bool played;
 	AudioClip bell1;
 	AudioClip bell2;
 	AudioClip bell3;
@@ -79,10 +80,11 @@ public class wave_memory3a_cube : MonoBehaviour {
 	
 	void Update () {
 	
-		if (!m_audio.isPlaying){
+		if (!m_audio.isPlaying && !played){
 			m_audio.Play ();
+			played = true;
 		}
-		if (m_audio.isPlaying && m_audio.timeSamples >= (int)((m_audio.clip.samples)*99.5f/100)) {
+		if (!m_audio.isPlaying || m_audio.timeSamples >= (int)((m_audio.clip.samples)*99.5f/100)) {
 			Destroy(gameObject);
 		}
 
