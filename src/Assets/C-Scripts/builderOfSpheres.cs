@@ -27,13 +27,13 @@ public class builderOfSpheres : MonoBehaviour {
 		StartCoroutine("clock");
 
 		for (int i = 0; i < 10000; i++) {
-			childSphere = Instantiate(sphere, Random.onUnitSphere * sphereRadius, Quaternion.identity) as Transform;
+			childSphere = Instantiate(sphere, Random.onUnitSphere * sphereRadius, Quaternion.identity);
 			childSphere.parent = transform;
 			childSphere.name = "childSphere-i-" + i;
 		}
 
 		for (int i = 0; i < 10000; i++) {
-			childSphere = Instantiate(sphere, Random.insideUnitSphere * sphereRadius, Quaternion.identity) as Transform;
+			childSphere = Instantiate(sphere, Random.insideUnitSphere * sphereRadius, Quaternion.identity);
 			childSphere.parent = transform;
 			childSphere.name = "childSphere-j-" + i;
 		}

@@ -34,7 +34,7 @@ public class trigger : MonoBehaviour
     void Start()
     {
 
-        myParentScript = (builderOfSpheres)transform.parent.GetComponent<builderOfSpheres>();
+        myParentScript = transform.parent.GetComponent<builderOfSpheres>();
 
 
         myPos = transform.position;
