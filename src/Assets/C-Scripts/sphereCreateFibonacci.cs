@@ -19,7 +19,7 @@ public class sphereCreateFibonacci : MonoBehaviour {
 			float x = Mathf.Cos (phi) * r;
 			float z = Mathf.Sin (phi) * r;
 			Vector3 pos = new Vector3(x, y, z);
-			Transform childSphere = Instantiate(sphere, pos, Quaternion.identity);
+			Instantiate(sphere, pos, Quaternion.identity);
 
 		}
 

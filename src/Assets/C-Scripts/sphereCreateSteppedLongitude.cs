@@ -19,13 +19,11 @@ public class sphereCreateSteppedLongitude : MonoBehaviour {
 
 	Vector3[] GetPointsOnSphere(int nPoints) {
 
-		var n = nPoints;
-
 		var points = new Vector3[nPoints];
 		var inc = Mathf.PI * (3 - Mathf.Sqrt(5));
-		var off = 2f / n;
+		var off = 2f / nPoints;
 
-		for (var k = 0; k < n; k++) {
+		for (var k = 0; k < nPoints; k++) {
 			var y = k * off - 1 + (off / 2);
 			var r = Mathf.Sqrt(1 - y * y);
 			var phi = k * inc;
