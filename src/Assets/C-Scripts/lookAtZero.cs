@@ -6,6 +6,6 @@ public class lookAtZero : MonoBehaviour {
 	}
 
 	void Update () {
-		transform.LookAt (new Vector3(0f,0f,0f));
+		transform.LookAt (Vector3.zero);
 	}
 }

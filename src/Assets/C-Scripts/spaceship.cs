@@ -15,7 +15,7 @@ public class spaceship : MonoBehaviour {
 	void Start () {
 		speed = normalSpeed;
 		moveDirection = Vector3.zero;
-		target = Quaternion.Euler (0, 0, 0);
+		target = Quaternion.identity;
 		targetPos = Vector3.zero;
 		smooth = 2.0f;
 	}
