@@ -17,7 +17,7 @@ public class trigger : MonoBehaviour
 	public AudioClip bell8;
 	public AudioClip bell9;
 	public AudioClip bell10;
-    Color opaqueColor = new Color(1f, 0f, 0.5f, 0.15f);
+    Color baseColor = new Color(1f, 0f, 0.5f, 0.15f);
     Color thisColor;
     Color myColor;
     float newRed;
@@ -50,18 +50,18 @@ public class trigger : MonoBehaviour
         if (zPos < 0) {
             zPos = zPos * -1;
         }
-        newRed = opaqueColor.r;
+        newRed = baseColor.r;
         if (xPos > yPos && xPos > zPos) {
-            newBlue = opaqueColor.b + (xPos * 0.5f);
-            newGreen = opaqueColor.g + (xPos);
+            newBlue = baseColor.b + (xPos * 0.5f);
+            newGreen = baseColor.g + (xPos);
         }
         else if (yPos > xPos && yPos > zPos) {
-            newBlue = opaqueColor.b + (yPos * 0.5f);
-            newGreen = opaqueColor.g + (yPos);
+            newBlue = baseColor.b + (yPos * 0.5f);
+            newGreen = baseColor.g + (yPos);
         }
         else {
-            newBlue = opaqueColor.b + (zPos * 0.5f);
-            newGreen = opaqueColor.g + (zPos);
+            newBlue = baseColor.b + (zPos * 0.5f);
+            newGreen = baseColor.g + (zPos);
         }
         myColor.r = newRed;
         myColor.g = newGreen;
