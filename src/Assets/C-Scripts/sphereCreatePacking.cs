@@ -5,7 +5,7 @@ public class sphereCreatePacking : MonoBehaviour {
 	public int numberOfPoints = 80;
 	public float scale = 3f;
 
-	Vector3[] GetPointsOnSphere2(int nPoints) {
+	Vector3[] GetPointsOnSphere(int nPoints) {
 		int nLatCircles = (int)(Mathf.Sqrt(nPoints / 5f) + 0.5f);
 
 		List<Vector3> points = new List<Vector3>();
@@ -30,7 +30,7 @@ public class sphereCreatePacking : MonoBehaviour {
 	}
 
 	void Start() {
-		Vector3[] points = GetPointsOnSphere2(numberOfPoints);
+		Vector3[] points = GetPointsOnSphere(numberOfPoints);
 
 		foreach ( Vector3 point in points) {
 			GameObject go = GameObject.CreatePrimitive (PrimitiveType.Sphere);
